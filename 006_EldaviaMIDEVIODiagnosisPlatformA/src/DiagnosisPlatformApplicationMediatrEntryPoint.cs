@@ -1,0 +1,8 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Network;
+
+[ExcludeFromCodeCoverage]
+public class DiagnosisPlatformApplicationMediatrEntryPoint
+{
+}

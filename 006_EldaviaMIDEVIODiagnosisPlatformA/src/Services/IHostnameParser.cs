@@ -1,0 +1,8 @@
+using System.Net;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Network.Services;
+
+public interface IHostnameParser
+{
+    IPAddress? Parse(string hostName);
+}

@@ -1,0 +1,6 @@
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Network.Services;
+
+public interface ITimeServerAddressService
+{
+    IEnumerable<string> GetTimeServers();
+}

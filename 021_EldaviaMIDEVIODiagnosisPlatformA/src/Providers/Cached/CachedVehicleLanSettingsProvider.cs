@@ -1,0 +1,25 @@
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Caching.Contracts;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Shared.Contracts;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Models;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.Providers.Cached;
+
+public class CachedVehicleLanSettingsProvider(IVehicleLanSettingsProvider vehicleLanSettingsProvider, ICachingService cachingService) : IVehicleLanSettingsProvider
+{
+    private readonly ICachingService _cachingService = cachingService;
+    private readonly IVehicleLanSettingsProvider _vehicleLanSettingsProvider = vehicleLanSettingsProvider;
+    public VehicleLanSettingsModel? Value
+    {
+        get
+        {
+
+            VehicleLanSettingsModel? value = _cachingService.GetOrAdd(() =>
+            {
+                return _vehicleLanSettingsProvider.Value;
+            }, default(CachingMode), this, 0);
+
+            return value;
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.Services;
+
+public interface IEncryptionServiceFactory
+{
+    IEncryptionService Create(string publicKey);
+}

@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense.Commands;
+
+public class UpdateXentryLicenseCommand : IRequest<int?>
+{
+    public UpdateXentryLicenseCommand() {}
+}
