@@ -11,6 +11,7 @@ using Microsoft.Extensions.Logging.Abstractions;
 
 using IRegistryKey = Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry.Contracts.IRegistryKey;
 using IRegistryKeyWrapper = DotNetWrappers.Microsoft.Win32.IRegistryKey;
+using RegistryValueKind = Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry.Contracts.RegistryValueKind;
 
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry;
 

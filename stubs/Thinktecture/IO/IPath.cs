@@ -1,0 +1,12 @@
+// Stand-in for the Thinktecture abstractions library, which no package registry here serves:
+// a thin pass-through to .NET with only the members this solution calls.
+namespace Thinktecture.IO;
+
+public interface IPath
+{
+    string Combine(params string[] paths);
+
+    string? GetDirectoryName(string? path);
+
+    string? GetFileName(string? path);
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Thinktecture abstractions library, which no package registry here serves:
+// a thin pass-through to .NET with only the members this solution calls.
+namespace Thinktecture.Text;
+
+public interface IEncoding
+{
+    byte[] GetBytes(string s);
+
+    byte[] GetBytes(char[] chars);
+
+    string GetString(byte[] bytes);
+}
