@@ -15,7 +15,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Services.OemInformation;
 
 public class OemInformationService : IOemInformationService
 {
-    private static readonly ChecksumAlgorithm _checksumAlgorithm = ChecksumAlgorithm.Fletcher16Custom;
+    private static readonly ChecksumAlgorithm _checksumAlgorithm = ChecksumAlgorithm.CustomFletcher16;
     private static readonly int _expectedOemInformationStringLength = 26;
 
     private static readonly string _wmiClassName = "Win32_ComputerSystem";
@@ -124,7 +124,7 @@ public class OemInformationService : IOemInformationService
         {
             "0" => false,
             "1" => true,
-            _ => default
+            _ => null
         };
     }
 
@@ -134,7 +134,7 @@ public class OemInformationService : IOemInformationService
         {
             "0" => false,
             "1" => true,
-            _ => default
+            _ => null
         };
     }
 }

@@ -52,18 +52,13 @@ public class ZbusService : IZbusService
             var localStartKeyDto = LoadStartKeyLicenseInformation();
             if (localStartKeyDto?.ApplicationId == null)
             {
-                return XentryLicenseUpdateResponseCode.NoKnownStartKey;
+                return XentryLicenseUpdateResponseCode.NoValidAppId;
             }
 
             ZbusResponseDto? zbusResponse = null;
             if (localStartKeyDto.HardwareId != null)
             {
                 zbusResponse = SendRequestToServer((int)localStartKeyDto.ApplicationId, localStartKeyDto.HardwareId);
-            }
-
-            if (zbusResponse != null)
-            {
-                return HandleZbusResponse(zbusResponse, localStartKeyDto);
             }
 
             if (zbusResponse != null
@@ -73,37 +68,42 @@ public class ZbusService : IZbusService
                 zbusResponse = SendRequestToServer((int)localStartKeyDto.ApplicationId, localStartKeyDto.OldHardwareId);
                 if (zbusResponse == null)
                 {
-                    return XentryLicenseUpdateResponseCode.InvalidServerInfo;
+                    return XentryLicenseUpdateResponseCode.ServerResponseNotValid;
                 }
 
                 return HandleZbusResponse(zbusResponse, localStartKeyDto);
             }
 
-            return XentryLicenseUpdateResponseCode.InternalError;
+            if (zbusResponse != null)
+            {
+                return HandleZbusResponse(zbusResponse, localStartKeyDto);
+            }
+
+            return XentryLicenseUpdateResponseCode.ResponseSystemError;
         }
         catch (InvalidLicenseException)
         {
-            return XentryLicenseUpdateResponseCode.NoKnownStartKey;
+            return XentryLicenseUpdateResponseCode.NoValidAppId;
         }
         catch (InvalidHardwareException)
         {
-            return XentryLicenseUpdateResponseCode.LicenseResetLimited;
+            return XentryLicenseUpdateResponseCode.NoValidHwdId;
         }
         catch (ZbusDeleteException)
         {
-            return XentryLicenseUpdateResponseCode.DeleteStartKeyNotAllowed;
+            return XentryLicenseUpdateResponseCode.KeyNotDeleted;
         }
         catch (ZbusConnectivityException)
         {
-            return XentryLicenseUpdateResponseCode.OnlineCheckNotPossible;
+            return XentryLicenseUpdateResponseCode.ServerNotAvailableType1;
         }
         catch (HttpRequestException)
         {
-            return XentryLicenseUpdateResponseCode.InternalError;
+            return XentryLicenseUpdateResponseCode.ResponseSystemError;
         }
         catch (ZbusValidationException)
         {
-            return XentryLicenseUpdateResponseCode.InvalidServerInfo;
+            return XentryLicenseUpdateResponseCode.ServerResponseNotValid;
         }
     }
 
@@ -159,23 +159,23 @@ public class ZbusService : IZbusService
     {
         if (localStartKeyDto.StartKey == null)
         {
-            return XentryLicenseUpdateResponseCode.DeleteXentryLicenseFailed;
+            return XentryLicenseUpdateResponseCode.KeyNotDeleted;
         }
 
         if (!localStartKeyDto.ApplicationId.HasValue)
         {
-            return XentryLicenseUpdateResponseCode.DeleteStartKeyNotAllowed;
+            return XentryLicenseUpdateResponseCode.KeyNotDeleted;
         }
 
         try
         {
             var localStartKey = _startkeyService.ReadLicenseWithoutCheck((int)localStartKeyDto.ApplicationId);
             _startkeyService.RemoveLicense(localStartKey);
-            return XentryLicenseUpdateResponseCode.DeleteXentryLicenseSuccessfull;
+            return XentryLicenseUpdateResponseCode.KeyDeletedSuccessfully;
         }
         catch (InvalidLicenseException)
         {
-            return XentryLicenseUpdateResponseCode.DeleteStartKeyNotAllowed;
+            return XentryLicenseUpdateResponseCode.KeyNotDeleted;
         }
     }
 
@@ -215,21 +215,21 @@ public class ZbusService : IZbusService
             {
                 ZbusCode.Ok => SaveXentryLicens(localStartKeyDto, zbusResponse),
                 ZbusCode.Delete => DeleteStartKey(localStartKeyDto),
-                ZbusCode.NotExist => XentryLicenseUpdateResponseCode.VinNotFound,
-                ZbusCode.Expired => XentryLicenseUpdateResponseCode.VinLicenseExpired,
-                ZbusCode.Locked => XentryLicenseUpdateResponseCode.VinLicenseExpired,
-                ZbusCode.StartkeyExists => XentryLicenseUpdateResponseCode.StartKeyAlreadyExists,
-                ZbusCode.NoLicenses => XentryLicenseUpdateResponseCode.NoLicenseForVin,
-                ZbusCode.HostsystemNotExist => XentryLicenseUpdateResponseCode.HostSystemCheckFailed,
-                ZbusCode.DuplicateHost => XentryLicenseUpdateResponseCode.DuplicateHostsystem,
-                ZbusCode.InvalidApp => XentryLicenseUpdateResponseCode.InvalidApplication,
-                _ => XentryLicenseUpdateResponseCode.InternalError
+                ZbusCode.NotExist => XentryLicenseUpdateResponseCode.NoKeyOnServer,
+                ZbusCode.Expired => XentryLicenseUpdateResponseCode.NoKeyOnServer,
+                ZbusCode.Locked => XentryLicenseUpdateResponseCode.NoKeyOnServer,
+                ZbusCode.StartkeyExists => XentryLicenseUpdateResponseCode.CurrentKeyOk,
+                ZbusCode.NoLicenses => XentryLicenseUpdateResponseCode.NoKeyOnServer,
+                ZbusCode.HostsystemNotExist => XentryLicenseUpdateResponseCode.NoValidHwdId,
+                ZbusCode.DuplicateHost => XentryLicenseUpdateResponseCode.NoValidHwdId,
+                ZbusCode.InvalidApp => XentryLicenseUpdateResponseCode.NoValidAppId,
+                _ => XentryLicenseUpdateResponseCode.ResponseSystemError
             };
         }
         catch (ZbusValidationException)
         {
             _logger.LogDebug("Error validation the response message.");
-            return XentryLicenseUpdateResponseCode.InvalidServerInfo;
+            return XentryLicenseUpdateResponseCode.ServerResponseNotValid;
         }
     }
 
@@ -262,13 +262,13 @@ public class ZbusService : IZbusService
         {
             if (localStartKeyDto.StartKey != null && zbusResponseDto.StartKey != null && zbusResponseDto.StartKey.Equals(localStartKeyDto.StartKey, StringComparison.InvariantCultureIgnoreCase))
             {
-                return XentryLicenseUpdateResponseCode.XentryLicenseUpToDate;
+                return XentryLicenseUpdateResponseCode.CurrentKeyOk;
             }
 
             if (zbusResponseDto.StartKey == null)
             {
                 _logger.LogDebug("Xnetry license was not saved.");
-                return XentryLicenseUpdateResponseCode.XentryLicenseNotSaved;
+                return XentryLicenseUpdateResponseCode.KeyNotSaved;
             }
 
             _logger.LogDebug("Validate xentry licence...");
@@ -276,17 +276,17 @@ public class ZbusService : IZbusService
             if (responseApplicationId != localStartKeyDto.ApplicationId)
             {
                 _logger.LogDebug("Xentry license was not saved.");
-                return XentryLicenseUpdateResponseCode.XentryLicenseNotSaved;
+                return XentryLicenseUpdateResponseCode.KeyNotSaved;
             }
 
             _logger.LogDebug("Save the xentry licence.");
             _startkeyService.StoreLicense(zbusResponseDto.StartKey);
-            return XentryLicenseUpdateResponseCode.XentryLicenseSaved;
+            return XentryLicenseUpdateResponseCode.KeyUpdateSuccessfully;
         }
         catch (Exception ex) when (ex is StartKeyException or InvalidLicenseException)
         {
             _logger.LogInformation(ex, "Encountered '{ExceptionName}' while trying to save license:", ex.GetType().Name);
-            return XentryLicenseUpdateResponseCode.XentryLicenseNotSaved;
+            return XentryLicenseUpdateResponseCode.KeyNotSaved;
         }
     }
 

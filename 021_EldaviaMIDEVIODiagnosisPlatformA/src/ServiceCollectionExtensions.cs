@@ -37,9 +37,13 @@ public static class ServiceCollectionExtensions
 
         _ = services.AddSingleton<IEncryptionServiceFactory, EncryptionServiceFactory>();
         _ = services.AddScoped<IVehicleLanSettingsEncrypter, VehicleLanSettingsEncrypter>();
+        _ = services.AddScoped<IVehicleWifiSettingsEncrypter, VehicleWifiSettingsEncrypter>();
 
         _ = services.AddScoped<IVehicleLanSettingsProvider, VehicleLanSettingsProvider>();
         _ = services.Decorate<IVehicleLanSettingsProvider, CachedVehicleLanSettingsProvider>();
         _ = services.Decorate<IVehicleLanSettingsProvider, SimulatedVehicleLanSettingsProvider>();
+
+        _ = services.AddScoped<IVehicleWifiSettingsProvider, VehicleWifiSettingsProvider>();
+        _ = services.Decorate<IVehicleWifiSettingsProvider, SimulatedVehicleWifiSettingsProvider>();
     }
 }

@@ -5,6 +5,7 @@ using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Hpsk.Objects;
 using Microsoft.Extensions.Options;
 using BRIVARIA;
 using BRIVARIA.exceptions;
+using ILicense = Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Hpsk.Contracts.ILicense;
 
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Hpsk;
 

@@ -120,16 +120,16 @@ public class CountryProvider : ICountryProvider
         var country = _platformProvider.Value switch
         {
             // CountryProviderDiagnosisPad 1
-            Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_1 => GetCountryOfDiagnosisPad1(),
+            Platform.DiagnosisPad1 => GetCountryOfDiagnosisPad1(),
 
             // CountryProviderDiagnosisPad 2
-            Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_2 => GetCountryFromOemInformationService(),
+            Platform.DiagnosisPad2 => GetCountryFromOemInformationService(),
 
             // CountryProviderDiagnosisPad 3 - MB-XDPad 5
-            Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_3 => GetCountryFromOemInformationService(),
+            Platform.DiagnosisPad3 => GetCountryFromOemInformationService(),
 
             // CountryProviderOpenShell
-            Platform.OPEN_SHELL => GetCountryFromRegistryGeoId(),
+            Platform.OpenShell => GetCountryFromRegistryGeoId(),
             _ => null,
         };
 

@@ -31,8 +31,8 @@ public class PlatformProvider : IPlatformProvider
     /// </summary>
     private static readonly IEnumerable<ProductType> _openShellProducts =
     [
-        ProductType.XPERT,
-        ProductType.XENTRY
+        ProductType.XentryPassThru,
+        ProductType.XentryDiagnosis
     ];
 
     /// <summary>
@@ -84,25 +84,25 @@ public class PlatformProvider : IPlatformProvider
     {
         get
         {
-            var platform = Platform.NOT_CONFIGURED;
+            var platform = Platform.Unknown;
 
             var assetTag = GetAssetTagValue();
 
             if (DoesIdentifierMatch(_diagnosisPad1Identifier, assetTag))
             {
-                platform = Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_1;
+                platform = Platform.DiagnosisPad1;
             }
             else if (DoesIdentifierMatch(_diagnosisPad2Identifier, assetTag))
             {
-                platform = Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_2;
+                platform = Platform.DiagnosisPad2;
             }
             else if (DoesIdentifierMatch(_diagnosisPad3Identifier, assetTag))
             {
-                platform = Platform.DIAGNOSIS_POINT_VIRTUAL_PAD_3;
+                platform = Platform.DiagnosisPad3;
             }
             else if (IsOpenShellProductInstalled())
             {
-                platform = Platform.OPEN_SHELL;
+                platform = Platform.OpenShell;
             }
 
             _logger.LogDebug("{Provider} return platform {Platfrom}", nameof(PlatformProvider), platform);

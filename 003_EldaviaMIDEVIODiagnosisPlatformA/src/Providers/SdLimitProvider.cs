@@ -41,8 +41,8 @@ public class SdLimitProvider : ISdLimitProvider
         {
             int? sdFlashLimit = _productProvider.Value.InstallationTechnology switch
             {
-                InstallationTechnology.ClickToRun => GetSdLimitFromRegistry(),
-                InstallationTechnology.Common => GetSdLimitFromFile(),
+                InstallationTechnology.CustomInstaller => GetSdLimitFromRegistry(),
+                InstallationTechnology.MicrosoftInstaller => GetSdLimitFromFile(),
                 _ => null
             };
 

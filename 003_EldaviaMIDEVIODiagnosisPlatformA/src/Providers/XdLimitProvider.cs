@@ -40,8 +40,8 @@ public class XdLimitProvider : IXdLimitProvider
         {
             int? xdFlashLimit = _productProvider.Value.InstallationTechnology switch
             {
-                InstallationTechnology.ClickToRun => GetXdLimitFromRegistry(),
-                InstallationTechnology.Common => GetXdLimitFromFile(),
+                InstallationTechnology.CustomInstaller => GetXdLimitFromRegistry(),
+                InstallationTechnology.MicrosoftInstaller => GetXdLimitFromFile(),
                 _ => null
             };
 

@@ -13,7 +13,7 @@ public class PlatformService : IPlatformService
     private readonly ILogger<PlatformService> _logger;
     private readonly IDeviceInformationProvider _deviceInformationProvider;
 
-    private static readonly ICollection<Platform> _xdPadPlatforms = [Platform.LP2, Platform.LP3, Platform.LP30];
+    private static readonly ICollection<Platform> _xdPadPlatforms = [Platform.DiagnosisPad1, Platform.DiagnosisPad2, Platform.DiagnosisPad3];
 
     /// <summary>
     /// Constructor.

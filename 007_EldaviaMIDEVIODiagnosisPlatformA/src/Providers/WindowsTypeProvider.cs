@@ -32,18 +32,18 @@ internal class WindowsTypeProvider : IWindowsTypeProvider
     private static OperatingSystemType GetOperatingSystemType(int? major, int? minor, int? build, int? revision)
     {
         if (major >= 10 && minor >= 0 && build >= 22000)
-            return OperatingSystemType.Windows11;
+            return OperatingSystemType.Windows_11;
 
         if (major >= 10 && minor <= 0 && build < 22000)
-            return OperatingSystemType.Windows10;
+            return OperatingSystemType.Windows_10;
 
         if (major >= 6 && minor is >= 3 && build >= 9600)
-            return OperatingSystemType.Windows81;
+            return OperatingSystemType.Windows_8_1;
 
         if (major >= 6 && minor is >= 2 && build >= 9200)
-            return OperatingSystemType.Windows8;
+            return OperatingSystemType.Windows_8;
 
-        return OperatingSystemType.Unknown;
+        return OperatingSystemType.Unkown;
     }
 
     private OperatingSystemType GetOperatingSystemTypeFromEnvironment()

@@ -1,4 +1,3 @@
-using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Extensions;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry.Contracts;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;

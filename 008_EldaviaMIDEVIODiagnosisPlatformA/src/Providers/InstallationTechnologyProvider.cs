@@ -57,8 +57,8 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers
                     installerTechnology);
                 return installerTechnology switch
                 {
-                    "MSI" => InstallationTechnology.Msi,
-                    "CI" => InstallationTechnology.Ci,
+                    "MSI" => InstallationTechnology.MicrosoftInstaller,
+                    "CI" => InstallationTechnology.CustomInstaller,
                     _ => InstallationTechnology.Unknown,
                 };
             }

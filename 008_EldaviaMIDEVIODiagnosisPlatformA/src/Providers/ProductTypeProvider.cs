@@ -23,7 +23,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers
 
         private static readonly Dictionary<string, ProductType> _knownProducts = new() {
             { "XENTRY Diagnosis", ProductType.XentryDiagnosis },
-            { "XENTRY Pass Thru", ProductType.XentryPassthru },
+            { "XENTRY Pass Thru", ProductType.XentryPassThru },
         };
         private readonly ILogger<ProductTypeProvider> _logger = logger ?? NullLogger<ProductTypeProvider>.Instance;
         private readonly IRegistryService _registryService = registryService;

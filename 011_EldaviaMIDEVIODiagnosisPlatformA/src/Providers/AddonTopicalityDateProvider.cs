@@ -18,7 +18,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.ReleaseInformation.Provi
 
 public class AddonTopicalityDateProvider : IAddonTopicalityDateProvider
 {
-    private static readonly string _lastSuccessfulAddOnUpToDateCheckRegistryValueString = "HKLM\\Software\\WOW6432Node\\Contoso\\Installation Framework:LastSuccessfulAddOnUpToDateCheck";
+    private static readonly string _lastSuccessfulAddOnUpToDateCheckRegistryValueString = "HKLM\\Software\\WOW6432Node\\Mercedes-Benz\\Installation Framework:LastSuccessfulAddOnUpToDateCheck";
     private readonly IDateTimeGlobals _dateTimeGlobals;
     private readonly IFileSystemService _fileSystemService;
     private readonly ILogger<AddonTopicalityDateProvider> _logger;
@@ -46,8 +46,8 @@ public class AddonTopicalityDateProvider : IAddonTopicalityDateProvider
         {
             var lastAddonSynchronizationDate = _productProvider.Value?.InstallationTechnology switch
             {
-                InstallationTechnology.WindowsInstallerOverRegistry => GetSynchronizationDateFromRegistry(),
-                InstallationTechnology.Uninstaller => GetSynchronizationDateFromXmlFile(),
+                InstallationTechnology.MicrosoftInstaller => GetSynchronizationDateFromRegistry(),
+                InstallationTechnology.CustomInstaller => GetSynchronizationDateFromXmlFile(),
                 _ => GetSynchronizationDateFromAnUnknownInstallerTechnology()
             };
             _logger.LogDebug(message: "{Provider} return last addon synchronization date {LastAddonSynchronizationDate}", nameof(AddonTopicalityDateProvider), lastAddonSynchronizationDate);

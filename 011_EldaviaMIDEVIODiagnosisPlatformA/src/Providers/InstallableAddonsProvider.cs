@@ -32,7 +32,7 @@ public class InstallableAddonsProvider : IInstallableAddonsProvider
         {
             var result = _productProvider.Value?.InstallationTechnology switch
             {
-                InstallationTechnology.Uninstaller => GetInstallableAddonsFromXmlFile(),
+                InstallationTechnology.CustomInstaller => GetInstallableAddonsFromXmlFile(),
                 _ => GetInstallableAddonsForAnUnknownInstallerTechnology()
             };
             _logger.LogDebug(message: "{Provider} return installable addons {InstallableAddOns}", nameof(InstallableAddonsProvider), result);

@@ -14,7 +14,7 @@ public partial class InstalledAddonsProvider : IInstalledAddonsProvider
 {
     private static readonly string _isAddOnRegistryValueString = "IsAddOn";
 
-    private static readonly string _modulesRegistryKeyString = "HKLM\\Software\\WOW6432Node\\Contoso\\Installation Framework\\Modules";
+    private static readonly string _modulesRegistryKeyString = "HKLM\\Software\\WOW6432Node\\Mercedes-Benz\\Installation Framework\\Modules";
 
     private readonly IFileSystemService _fileSystemService;
     private readonly ILogger<InstalledAddonsProvider> _logger;
@@ -38,8 +38,8 @@ public partial class InstalledAddonsProvider : IInstalledAddonsProvider
         {
             var installedAddOns = (_productProvider.Value?.InstallationTechnology switch
             {
-                InstallationTechnology.WindowsInstallerOverRegistry => GetInstalledAddOnsFromRegistry(),
-                InstallationTechnology.Uninstaller => GetInstalledAddOnsFromDirectory(),
+                InstallationTechnology.MicrosoftInstaller => GetInstalledAddOnsFromRegistry(),
+                InstallationTechnology.CustomInstaller => GetInstalledAddOnsFromDirectory(),
                 _ => GetInstalledAddOnsFromAnUnknownInstallerTechnology()
             })
             .Select(str => int.TryParse(str, out var x) ? (true, x) : (false, default))
@@ -65,7 +65,7 @@ public partial class InstalledAddonsProvider : IInstalledAddonsProvider
         var installedAddOns = new List<string>();
         try
         {
-            var modulesRegistryKey = _registryService.Open(_modulesRegistryKeyString);
+            var modulesRegistryKey = _registryService.Open(_modulesRegistryKeyString, false);
 
             var moduleSubKeyNames = modulesRegistryKey?.GetRegistrySubKeyNames() ?? Array.Empty<string>();
             foreach (var moduleSubKeyName in moduleSubKeyNames)
@@ -78,7 +78,7 @@ public partial class InstalledAddonsProvider : IInstalledAddonsProvider
                     if (!containsAddOnRegistryValue)
                         continue;
 
-                    var addOn = GetAddOnNumber(moduleSubKey?.GetRegistryValue<string>());
+                    var addOn = GetAddOnNumber(moduleSubKey?.GetDefaultRegistryValue<string>());
                     if (addOn is not null)
                         installedAddOns.Add(addOn);
                 }

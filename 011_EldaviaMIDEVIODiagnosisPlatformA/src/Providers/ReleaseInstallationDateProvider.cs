@@ -86,9 +86,9 @@ public class ReleaseInstallationDateProvider : IReleaseInstallationDateProvider
     {
       var releaseInstallationDate = _productProvider.Value?.InstallationTechnology switch
       {
-        InstallationTechnology.BuildingBlock => GetReleaseInstallationDateFromRegistry(),
-        InstallationTechnology.Msi           => GetInstallationDateFromXmlFile(),
-        _                                    => GetInstallationDateFromAnUnknownInstallerTechnology()
+        InstallationTechnology.CustomInstaller    => GetReleaseInstallationDateFromRegistry(),
+        InstallationTechnology.MicrosoftInstaller => GetInstallationDateFromXmlFile(),
+        _                                         => GetInstallationDateFromAnUnknownInstallerTechnology()
       };
 
       _logger.LogDebug(

@@ -63,9 +63,9 @@ public class ReleaseVersionProvider : IReleaseVersionProvider
     {
       var releaseVersion = _productProvider.Value?.InstallationTechnology switch
       {
-        InstallationTechnology.BuildingBlock => GetReleaseVersionFromRegistry(),
-        InstallationTechnology.Msi           => GetReleaseVersionFromXmlFile(),
-        _                                    => GetReleaseVersionFromAnUnknownInstallerTechnology()
+        InstallationTechnology.CustomInstaller    => GetReleaseVersionFromRegistry(),
+        InstallationTechnology.MicrosoftInstaller => GetReleaseVersionFromXmlFile(),
+        _                                         => GetReleaseVersionFromAnUnknownInstallerTechnology()
       };
 
       _logger.LogDebug("{Provider} return release version {ReleaseVersion}.", nameof(ReleaseVersionProvider), releaseVersion);

@@ -12,7 +12,7 @@ public class ChecksumService : IChecksumService
         return algorithm switch
         {
             ChecksumAlgorithm.Fletcher16 => ValidateFletcher16(buffer, checksum),
-            ChecksumAlgorithm.Fletcher16Custom => ValidateCustomFletcher16(buffer, checksum),
+            ChecksumAlgorithm.CustomFletcher16 => ValidateCustomFletcher16(buffer, checksum),
             _ => throw new ChecksumServiceException($"No validation implemented for algorithm {algorithm}.")
         };
     }

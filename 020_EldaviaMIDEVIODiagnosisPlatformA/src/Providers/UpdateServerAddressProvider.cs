@@ -54,10 +54,10 @@ public class UpdateServerAddressProvider : IUpdateServerAddressProvider
   {
     return _updateServerModeProvider.Value switch
     {
-      UpdateServerMode.XusMockServer => null,
-      UpdateServerMode.Local => _loopBackIpAddress,
-      UpdateServerMode.Needham => null,
-      UpdateServerMode.External => GetAddressFromJsonFile(),
+      UpdateServerMode.LightUsb => null,
+      UpdateServerMode.Light => _loopBackIpAddress,
+      UpdateServerMode.Deactived => null,
+      UpdateServerMode.RetailDataStorage => GetAddressFromJsonFile(),
       _ => null
     };
   }

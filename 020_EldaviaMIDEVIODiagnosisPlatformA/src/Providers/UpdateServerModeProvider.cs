@@ -15,11 +15,11 @@ public class UpdateServerModeProvider : IUpdateServerModeProvider
   private static readonly Dictionary<string, UpdateServerMode> _updateServerModeMap = new(
     StringComparer.OrdinalIgnoreCase)
   {
-    { "0", UpdateServerMode.Needham },
-    { "1", UpdateServerMode.External },
-    { "2", UpdateServerMode.Local },
-    { "4", UpdateServerMode.XusMockServer },
-    { "99", UpdateServerMode.Invalid }
+    { "0", UpdateServerMode.Deactived },
+    { "1", UpdateServerMode.RetailDataStorage },
+    { "2", UpdateServerMode.Light },
+    { "4", UpdateServerMode.LightUsb },
+    { "99", UpdateServerMode.Unknown }
   };
   private static readonly string _xusModeJsonPath = "local.mode";
   private readonly IFileSystemService _fileSystemService;
@@ -63,23 +63,23 @@ public class UpdateServerModeProvider : IUpdateServerModeProvider
 
       if (jsonString == null)
       {
-        return UpdateServerMode.Invalid;
+        return UpdateServerMode.Unknown;
       }
 
       string? xusModeValue = _jsonParser.GetValueFromPath(jsonString, _xusModeJsonPath);
 
       if (xusModeValue == null)
       {
-        return UpdateServerMode.Invalid;
+        return UpdateServerMode.Unknown;
       }
 
       return _updateServerModeMap.ContainsKey(xusModeValue)
         ? _updateServerModeMap[xusModeValue]
-        : UpdateServerMode.Invalid;
+        : UpdateServerMode.Unknown;
     }
     catch (Exception ex) when (ex is FileSystemServiceException or ArgumentNullException)
     {
-      return UpdateServerMode.Invalid;
+      return UpdateServerMode.Unknown;
     }
   }
 }

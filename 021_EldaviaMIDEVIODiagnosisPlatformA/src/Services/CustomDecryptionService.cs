@@ -27,7 +27,7 @@ internal class CustomDecryptionService : IDecryptionService
     [SupportedOSPlatform(platformName: "windows")]
     private RSACryptoServiceProvider? GetRsaCryptoServiceManager()
     {
-        try { return new RSACryptoServiceProvider(new CspParameters { KeyContainerName = _containerName }); } catch (CryptographicException) { return null; }
+        try { return new RSACryptoServiceProvider(new CspParameters { KeyContainerName = _containerName }); } catch (Exception exception) when (exception is CryptographicException or PlatformNotSupportedException) { return null; }
     }
 
     public string? Decrypt(string? input)

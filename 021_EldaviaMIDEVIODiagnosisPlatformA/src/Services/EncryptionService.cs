@@ -12,7 +12,7 @@ internal class EncryptionService : IEncryptionService
 {
     private readonly IConvert _convert;
     private readonly IEncoding _encoding;
-    private readonly Lazy<RSACng> _rsaCng;
+    private readonly Lazy<RSA> _rsaCng;
     private readonly RSAEncryptionPadding _rsaEncryptionPadding;
 
     [SupportedOSPlatform("windows")]
@@ -21,9 +21,9 @@ internal class EncryptionService : IEncryptionService
         _convert = convert;
         _encoding = encoding;
         _rsaEncryptionPadding = rsaEncryptionPadding;
-        _rsaCng = new Lazy<RSACng>(new Func<RSACng>(() =>
+        _rsaCng = new Lazy<RSA>(new Func<RSA>(() =>
         {
-            var rsaCng = new RSACng();
+            var rsaCng = RSA.Create();
             rsaCng.ImportFromPem(publicKey);
             return rsaCng;
         }));

@@ -84,6 +84,6 @@ public class FreezeDateProvider(
         var month = int.Parse(licenseDateString.Substring(4, 2));
         var day = int.Parse(licenseDateString.Substring(6, 2));
 
-        return new DateTime(year, day, month);
+        return new DateTime(year, month, day);
     }
 }

@@ -61,7 +61,7 @@ public class StartKeyStatusProvider : IStartKeyStatusProvider
         catch (InvalidLicenseException exception)
         {
             _logger.LogWarning(exception, "Error while getting ApplicationId from HPSK.");
-            return StartKeyStatus.Invalid;
+            return StartKeyStatus.NotExist;
         }
         catch (Exception exception) when (exception is LicenseAccessException or InvalidHardwareException)
         {
@@ -80,18 +80,14 @@ public class StartKeyStatusProvider : IStartKeyStatusProvider
     {
         var status = startKeyReturnCode switch
         {
-            StartkeyReturnCode.LicenseOk => StartKeyStatus.Valid,
-            StartkeyReturnCode.HardwareNotChecked => StartKeyStatus.HardwareMismatch,
-            StartkeyReturnCode.Future => StartKeyStatus.StartKeyNotYetValid,
-            StartkeyReturnCode.FromGasNotChecked => StartKeyStatus.Invalid,
-            StartkeyReturnCode.TooOld => StartKeyStatus.Invalid,
-            StartkeyReturnCode.LicenseCrcBad => StartKeyStatus.Invalid,
-            StartkeyReturnCode.Anachronism => StartKeyStatus.StartKeyNotYetValid,
-            StartkeyReturnCode.NotStarted => StartKeyStatus.StartKeyNotYetValid,
-            StartkeyReturnCode.LicenseVerificationFailed => StartKeyStatus.Invalid,
-            StartkeyReturnCode.LicenseExpired => StartKeyStatus.LicenseExpired,
-            StartkeyReturnCode.Expired => StartKeyStatus.LicenseExpired,
-            StartkeyReturnCode.FreezeDateReached => StartKeyStatus.LicenseExpired,
+            StartkeyReturnCode.Ok => StartKeyStatus.Ok,
+            StartkeyReturnCode.NotFound => StartKeyStatus.NotExist,
+            StartkeyReturnCode.InvalidId => StartKeyStatus.InvalidId,
+            StartkeyReturnCode.NoIdKnown => StartKeyStatus.InvalidId,
+            StartkeyReturnCode.Expired => StartKeyStatus.Expired,
+            StartkeyReturnCode.NotActive => StartKeyStatus.InvalidDate,
+            StartkeyReturnCode.InvalidDate => StartKeyStatus.InvalidDate,
+            StartkeyReturnCode.NoDate => StartKeyStatus.InvalidDate,
 
             _ => StartKeyStatus.Unknown
         };

@@ -34,6 +34,7 @@ public class MapperService : IMapperService
             ProxySettingsModel => GetProxySettingsModelToResponseConfig(),
             ReleaseInformationModel => GetReleaseInformationModelToResponseConfig(),
             VehicleLanSettingsModel => GetVehicleLanSettingsModelToVehicleLanResponse(),
+            VehicleWifiSettingsModel => GetVehicleWifiSettingsModelToVehicleWifiResponse(),
             XentryLicenseModel => GetXentryLicenseModelToResponseConfig(),
             _ => null
         };
@@ -222,6 +223,30 @@ public class MapperService : IMapperService
               .Map(dest => dest.ProxySettings.Port, src => src.ProxySettings.Port)
               .Map(dest => dest.ProxySettings.User, src => src.ProxySettings.User)
               .Map(dest => dest.RdsFullyQualifiedHostName, src => src.RdsFullyQualifiedHostName);
+
+        return config;
+    }
+
+    private TypeAdapterConfig GetVehicleWifiSettingsModelToVehicleWifiResponse()
+    {
+        var config = new TypeAdapterConfig();
+
+        config.NewConfig<VehicleWifiSettingsModel, VehicleWifiSettingsResponse>()
+              .Map(dest => dest.Authentification, src => src.Authentication)
+              .Map(dest => dest.Encryption, src => src.Encryption)
+              .Map(dest => dest.InterfaceSettings.DnsIpAddress, src => src.InterfaceSettings.DnsIpAddress)
+              .Map(dest => dest.InterfaceSettings.FullyQualifiedHostName, src => src.InterfaceSettings.FullyQualifiedHostName)
+              .Map(dest => dest.InterfaceSettings.Gateway, src => src.InterfaceSettings.Gateway)
+              .Map(dest => dest.InterfaceSettings.IsAutomaticDnsEnabled, src => src.InterfaceSettings.IsAutomaticDnsEnabled)
+              .Map(dest => dest.InterfaceSettings.IsDhcpEnabled, src => src.InterfaceSettings.IsDhcpEnabled)
+              .Map(dest => dest.InterfaceSettings.SubnetMask, src => src.InterfaceSettings.SubnetMask)
+              .Map(dest => dest.Password, src => src.Password)
+              .Map(dest => dest.ProxySettings.FullyQualifiedHostName, src => src.ProxySettings.FullyQualifiedHostName)
+              .Map(dest => dest.ProxySettings.Password, src => src.ProxySettings.Password)
+              .Map(dest => dest.ProxySettings.Port, src => src.ProxySettings.Port)
+              .Map(dest => dest.ProxySettings.User, src => src.ProxySettings.User)
+              .Map(dest => dest.RdsFullyQualifiedHostName, src => src.RdsFullyQualifiedHostName)
+              .Map(dest => dest.Ssid, src => src.Ssid);
 
         return config;
     }

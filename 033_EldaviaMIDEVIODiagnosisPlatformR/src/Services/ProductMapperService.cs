@@ -14,17 +14,19 @@ using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Contracts.V20.Responses;
 
 using Mapster;
 
+using Platform = Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Enumerations.Platform;
+
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services
 {
 	public class ProductMapperService : IProductMapperService
 	{
 		private static readonly Dictionary<(ProductType, Platform), string> _displayNameMapping = new Dictionary<(ProductType, Platform), string>()
 		{
-			{ (ProductType.XentryDiagnosisPad, Platform.D_UIWM_200), "XENTRY Diagnosis Pad" },
-			{ (ProductType.XentryDiagnosisPad, Platform.D_WIWM_300), "XENTRY Diagnosis Pad 2" },
-			{ (ProductType.XentryDiagnosisPad, Platform.D_QIWM_40), "XENTRY Diagnosis Pad 5" },
-			{ (ProductType.XentryDiagnosisPad, Platform.DiavemDnet), "XENTRY Diagnosis Open Shell" },
-			{ (ProductType.XentryDiagnosisPassThru, Platform.DiavemDnet), "XENTRY Diagnosis Pass Thru" }
+			{ (ProductType.XentryDiagnosis, Platform.DiagnosisPad1), "XENTRY Diagnosis Pad" },
+			{ (ProductType.XentryDiagnosis, Platform.DiagnosisPad2), "XENTRY Diagnosis Pad 2" },
+			{ (ProductType.XentryDiagnosis, Platform.DiagnosisPad3), "XENTRY Diagnosis Pad 5" },
+			{ (ProductType.XentryDiagnosis, Platform.OpenShell), "XENTRY Diagnosis Open Shell" },
+			{ (ProductType.XentryPassThru, Platform.OpenShell), "XENTRY Diagnosis Pass Thru" }
 		};
 
 		public ProductResponse CombineToProductResponse(ProductModel productModel, DeviceInformationModel deviceInformationModel)
@@ -58,7 +60,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services
 
 		private string? ResolveDisplayName(ProductType productType, Platform platform)
 		{
-			// Example: XentryDiagnosisPassThru on D_UIWM_200 has no entry, so null is returned.
+			// Example: XentryPassThru on DiagnosisPad1 has no entry, so null is returned.
 			if (!_displayNameMapping.ContainsKey((productType, platform)))
 			{
 				return null;

@@ -15,5 +15,5 @@ public class CachedSdLimitProvider : ISdLimitProvider
     }
 
     public int? Value =>
-        _cachingService.GetOrAdd(() => _sdLimitProvider.Value, CachingMode.PermanentValue, this);
+        _cachingService.GetOrAdd(() => _sdLimitProvider.Value, CachingMode.Once, this);
 }

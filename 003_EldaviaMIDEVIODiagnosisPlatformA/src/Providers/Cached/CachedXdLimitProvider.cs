@@ -15,5 +15,5 @@ public class CachedXdLimitProvider : IXdLimitProvider
     }
 
     public int? Value =>
-        _cachingService.GetOrAdd(() => _xdLimitProvider.Value, CachingMode.PermanentValue, this);
+        _cachingService.GetOrAdd(() => _xdLimitProvider.Value, CachingMode.Once, this);
 }

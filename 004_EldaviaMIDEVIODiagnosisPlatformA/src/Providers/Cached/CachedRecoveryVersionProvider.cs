@@ -13,5 +13,5 @@ public class CachedRecoveryVersionProvider(ICachingService cachingService, IReco
     : IRecoveryVersionProvider
 {
     /// <inheritdoc />
-    public string? Value => cachingService.GetOrAdd(() => recoveryVersionProvider.Value, CachingMode.Default, this);
+    public string? Value => cachingService.GetOrAdd(() => recoveryVersionProvider.Value, CachingMode.Once, this);
 }

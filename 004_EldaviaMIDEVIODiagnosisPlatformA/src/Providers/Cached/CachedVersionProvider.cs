@@ -13,5 +13,5 @@ public class CachedVersionProvider(ICachingService cachingService, IVersionProvi
     : IVersionProvider
 {
     /// <inheritdoc />
-    public string? Value => cachingService.GetOrAdd(() => versionProvider.Value, CachingMode.KeyValue, this);
+    public string? Value => cachingService.GetOrAdd(() => versionProvider.Value, CachingMode.Once, this);
 }

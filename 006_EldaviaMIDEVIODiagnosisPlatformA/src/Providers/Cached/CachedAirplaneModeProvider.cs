@@ -14,5 +14,5 @@ public class CachedAirplaneModeProvider : IAirplaneModeProvider
     }
 
     public bool? Value =>
-        _cachingService.GetOrAdd(() => _airplaneModeProvider.Value, CachingMode.Default, this);
+        _cachingService.GetOrAdd(() => _airplaneModeProvider.Value, CachingMode.Never, this);
 }

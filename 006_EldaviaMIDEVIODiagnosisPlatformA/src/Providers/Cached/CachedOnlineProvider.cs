@@ -13,5 +13,5 @@ public class CachedOnlineProvider : IOnlineProvider
         _cachingService = cachingService;
     }
 
-    public bool? Value => _cachingService.GetOrAdd(() => _onlineProvider.Value, CachingMode.Default, this);
+    public bool? Value => _cachingService.GetOrAdd(() => _onlineProvider.Value, CachingMode.Never, this);
 }

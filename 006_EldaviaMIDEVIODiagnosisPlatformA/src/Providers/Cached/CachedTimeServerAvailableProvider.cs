@@ -16,5 +16,5 @@ public class CachedTimeServerAvailableProvider : ITimeServerAvailableProvider
     }
 
     public bool? Value =>
-        _cachingService.GetOrAdd(() => _timeServerAvailableProvider.Value, CachingMode.Default, this);
+        _cachingService.GetOrAdd(() => _timeServerAvailableProvider.Value, CachingMode.Never, this);
 }

@@ -19,5 +19,5 @@ internal class CachedDisplayVersionProvider : IDisplayVersionProvider
     [SupportedOSPlatform("windows")]
     public string? Value => _cachingService.GetOrAdd(
         () => _displayVersionProvider.Value,
-        CachingMode.Local, this);
+        CachingMode.Once, this);
 }

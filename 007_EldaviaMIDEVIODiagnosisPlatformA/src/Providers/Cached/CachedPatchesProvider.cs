@@ -19,6 +19,6 @@ public class CachedPatchesProvider : IPatchesProvider
     [SupportedOSPlatform("windows")]
     #pragma warning disable CS8603
     public IEnumerable<string?> Value => _cachingService.GetOrAdd(() => _patchesProvider.Value,
-        CachingMode.Redis, this, cachingTimeInSeconds: 60);
+        CachingMode.ExpireTime, this, expireTime: 60);
     #pragma warning restore CS8603
 }

@@ -18,5 +18,5 @@ public class CachedVersionProvider : IVersionProvider
     
     [SupportedOSPlatform("windows")]
     public VersionModel? Value => _cachingService.GetOrAdd(() => _versionProvider.Value,
-        CachingMode.Local, this);
+        CachingMode.Once, this);
 }

@@ -16,5 +16,5 @@ public class CachedWindowsTypeProvider : IWindowsTypeProvider
     }
     
     public OperatingSystemType Value => _cachingService.GetOrAdd(() => _windowsTypeProvider.Value,
-        CachingMode.Local, this);
+        CachingMode.Once, this);
 }

@@ -23,7 +23,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers.Cached
         [SupportedOSPlatform("windows")]
         public bool? Value
         {
-            get => _cachingService.GetOrAdd(() => _basisSetupProvider.Value, CachingMode.InMemory, this);
+            get => _cachingService.GetOrAdd(() => _basisSetupProvider.Value, CachingMode.Once, this);
         }
     }
 }

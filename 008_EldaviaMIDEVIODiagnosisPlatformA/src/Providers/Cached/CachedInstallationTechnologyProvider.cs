@@ -26,7 +26,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers.Cached
         [SupportedOSPlatform("windows")]
         public InstallationTechnology Value
         {
-            get => _cachingService.GetOrAdd(() => _installationTechnologyProvider.Value, CachingMode.InMemory, this);
+            get => _cachingService.GetOrAdd(() => _installationTechnologyProvider.Value, CachingMode.Once, this);
         }
     }
 }

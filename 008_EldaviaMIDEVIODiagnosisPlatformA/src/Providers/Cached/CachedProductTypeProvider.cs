@@ -27,7 +27,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers.Cached
         [SupportedOSPlatform("windows")]
         public ProductType Value
         {
-            get => _cachingService.GetOrAdd(() => _productTypeProvider.Value, CachingMode.InMemory, this);
+            get => _cachingService.GetOrAdd(() => _productTypeProvider.Value, CachingMode.Once, this);
         }
     }
 }

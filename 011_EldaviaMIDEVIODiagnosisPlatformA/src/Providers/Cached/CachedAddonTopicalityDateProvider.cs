@@ -24,6 +24,6 @@ public class CachedAddonTopicalityDateProvider : IAddonTopicalityDateProvider
   #region Properties
 
   public DateTime? Value =>
-    _cachingService.GetOrAdd(() => _addonSynchronizationProvider.Value, CachingMode.Absolute, this, 60L);
+    _cachingService.GetOrAdd(() => _addonSynchronizationProvider.Value, CachingMode.ExpireTime, this, 60L);
   #endregion
 }

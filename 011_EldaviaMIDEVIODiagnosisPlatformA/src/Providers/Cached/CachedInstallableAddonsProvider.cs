@@ -24,6 +24,6 @@ public class CachedInstallableAddonsProvider : IInstallableAddonsProvider
   #region Properties
 
   public IReadOnlyCollection<int> Value =>
-    _cachingService.GetOrAdd(() => _installableAddonsProvider.Value, CachingMode.Immediate, this, 0L);
+    _cachingService.GetOrAdd(() => _installableAddonsProvider.Value, CachingMode.Never, this, 0L);
   #endregion
 }

@@ -24,6 +24,6 @@ public class CachedInstalledAddonsProvider : IInstalledAddonsProvider
   #region Properties
 
   public IReadOnlyCollection<int> Value =>
-    _cachingService.GetOrAdd(() => _installedAddonsProvider.Value, CachingMode.Absolute, this, 60L);
+    _cachingService.GetOrAdd(() => _installedAddonsProvider.Value, CachingMode.ExpireTime, this, 60L);
   #endregion
 }

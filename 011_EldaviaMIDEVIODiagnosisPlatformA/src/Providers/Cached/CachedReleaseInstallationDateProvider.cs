@@ -25,6 +25,6 @@ public class CachedReleaseInstallationDateProvider : IReleaseInstallationDatePro
   #region Properties
 
   public DateTime? Value =>
-    _cachingService.GetOrAdd(() => _releaseInstallationDateProvider.Value, CachingMode.Permanent, this, 0L);
+    _cachingService.GetOrAdd(() => _releaseInstallationDateProvider.Value, CachingMode.Once, this, 0L);
   #endregion
 }

@@ -24,6 +24,6 @@ public class CachedReleaseUpdateAllowedProvider : IReleaseUpdateAllowedProvider
   #region Properties
 
   public bool? Value =>
-    _cachingService.GetOrAdd(() => _releaseUpdateAllowedProvider.Value, CachingMode.Absolute, this, 60L);
+    _cachingService.GetOrAdd(() => _releaseUpdateAllowedProvider.Value, CachingMode.ExpireTime, this, 60L);
   #endregion
 }

@@ -24,6 +24,6 @@ public class CachedReleaseUpdateMandatoryProvider : IReleaseUpdateMandatoryProvi
   #region Properties
 
   public bool? Value =>
-    _cachingService.GetOrAdd(() => _releaseUpdateMandatoryProvider.Value, CachingMode.Absolute, this, 60L);
+    _cachingService.GetOrAdd(() => _releaseUpdateMandatoryProvider.Value, CachingMode.ExpireTime, this, 60L);
   #endregion
 }

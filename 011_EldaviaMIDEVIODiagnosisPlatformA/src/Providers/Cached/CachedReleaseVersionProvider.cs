@@ -24,7 +24,7 @@ public class CachedReleaseVersionProvider : IReleaseVersionProvider
 
   public string? Value => _cachingService.GetOrAdd(
     () => _releaseVersionProvider.Value,
-    CachingMode.Absolute,
+    CachingMode.ExpireTime,
     this,
     60L);
   #endregion

@@ -17,5 +17,5 @@ public class CachedUpdateServerAddressProvider : IUpdateServerAddressProvider
   }
 
   public string? Value =>
-    _cachingService.GetOrAdd(() => _updateServerAddressProvider.Value, CachingMode.SessionCache, this, 60);
+    _cachingService.GetOrAdd(() => _updateServerAddressProvider.Value, CachingMode.ExpireTime, this, 60);
 }

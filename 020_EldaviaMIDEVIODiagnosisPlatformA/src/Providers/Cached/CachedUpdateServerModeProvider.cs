@@ -18,5 +18,5 @@ public class CachedUpdateServerModeProvider : IUpdateServerModeProvider
   }
 
   public UpdateServerMode Value =>
-    _cachingService.GetOrAdd(() => _updateServerModeProvider.Value, CachingMode.SessionCache, this, 60);
+    _cachingService.GetOrAdd(() => _updateServerModeProvider.Value, CachingMode.ExpireTime, this, 60);
 }

@@ -8,7 +8,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.S
 [ExcludeFromCodeCoverage]
 public class ProxySettings
 {
-    [XmlElement(ElementName = "fullyQualifiedHostNamev")] public string FullyQualifiedHostName { get; set; } = default!;
+    [XmlElement(ElementName = "fullyQualifiedHostName")] public string FullyQualifiedHostName { get; set; } = default!;
 
     [XmlElement(ElementName = "password")] public string Password { get; set; } = default!;
 

@@ -21,6 +21,6 @@ public class CachedApplicationIdProvider : IApplicationIdProvider
     public int? Value =>
         _cachingService.GetOrAdd(
             () => _applicationIdProvider.Value,
-            CachingMode.None,
+            CachingMode.Never,
             this);
 }

@@ -37,7 +37,7 @@ public class SimulatedXentryLicenseProvider : IXentryLicenseProvider
     /// <summary>
     ///  Returns the simulated value or the default XentryLicense returned by the underlying XentryLicenseService.
     /// </summary>
-    private T? GetSimulatedValueOrElse<T>(Func<T?> defaultValueFactory) where T : class
+    private T? GetSimulatedValueOrElse<T>(Func<T?> defaultValueFactory) where T : class, new()
     {
         var valueToSimulate = _simulationService.GetSimulationDataFor<T>();
         _logger.LogDebug("Simulation data: {SimulationEnabled}", valueToSimulate != null);

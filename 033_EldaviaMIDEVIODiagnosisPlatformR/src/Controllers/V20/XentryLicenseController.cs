@@ -7,6 +7,7 @@ using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Contracts.V20.Responses;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.MiddleWare;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services;
 using MediatR;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 
 

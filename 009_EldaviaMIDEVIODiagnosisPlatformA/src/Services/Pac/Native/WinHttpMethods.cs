@@ -17,7 +17,7 @@ internal static class WinHttpMethods
 	private const string NativeLiabaryName = "Winhttp.dll";
 
 	[DllImport(NativeLiabaryName, CharSet = CharSet.Unicode, SetLastError = true)]
-	internal static extern SafeHttpHandle WinHttpOpen(string UserAgent, WinHttpAccessType AccessType, string ProxyName, string ProxyBypass, uint Flags);
+	internal static extern SafeHttpHandle WinHttpOpen(string pwszUserAgent, WinHttpAccessType dwAccessType, string pwszProxyName, string pwszProxyBypass, uint dwFlags);
 
 	[DllImport(NativeLiabaryName, CharSet = CharSet.Unicode, SetLastError = true)]
 	internal static extern bool WinHttpCloseHandle(IntPtr Session);

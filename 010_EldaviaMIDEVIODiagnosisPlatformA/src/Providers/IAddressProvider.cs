@@ -1,0 +1,10 @@
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Shared.Contracts;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.ProxySettings.Providers;
+
+/// <summary>
+/// Provides the address of the manual configured proxy.
+/// </summary>
+public interface IAddressProvider : IProvider<string?>
+{
+}

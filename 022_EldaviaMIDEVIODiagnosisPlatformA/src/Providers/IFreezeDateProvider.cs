@@ -1,0 +1,10 @@
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Shared.Contracts;
+
+namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense.Providers;
+
+/// <summary>
+/// Provides the freeze date of the XENTRY licence.
+/// </summary>
+public interface IFreezeDateProvider : IProvider<DateTime?>
+{
+}
