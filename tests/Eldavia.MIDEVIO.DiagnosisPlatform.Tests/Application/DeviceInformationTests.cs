@@ -1,4 +1,3 @@
-using System.Reflection;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Caching;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.DeviceInformation;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.DeviceInformation.Providers;
@@ -47,23 +46,8 @@ public sealed class DeviceInformationTests : IDisposable
     /// <summary>
     /// Answers every call of an interface through one function (member name without "get_", arguments).
     /// </summary>
-    public class Fake : DispatchProxy
-    {
-        private Func<string, object?[], object?> _answer = null!;
-
-        public static T Of<T>(Func<string, object?[], object?> answer) where T : class
-        {
-            var fake = Create<T, Fake>();
-            ((Fake)(object)fake)._answer = answer;
-            return fake;
-        }
-
-        protected override object? Invoke(MethodInfo? method, object?[]? args)
-        {
-            var value = _answer(method!.Name.Replace("get_", ""), args ?? []);
-            return value ?? (method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null);
-        }
-    }
+    private static T Fake<T>(Func<string, object?[], object?> answer) where T : class =>
+        InterfaceStub.Of<T>((name, args) => answer(name.Replace("get_", ""), args));
 
     internal static ServiceCollection Host(Dictionary<string, object?> host, string directory)
     {
@@ -75,15 +59,15 @@ public sealed class DeviceInformationTests : IDisposable
         services.AddSerializers();
         services.AddCachingServices();
         services.AddSingleton<IConvert, ConvertAdapter>();
-        services.AddSingleton(Fake.Of<IWmiService>((_, a) => Get($"{a[0]}.{a[1]}")));
-        services.AddSingleton(Fake.Of<IRegistryService>((_, a) => Get((string)a[0]!)));
-        services.AddSingleton(Fake.Of<IOemInformationService>((m, _) => Get("Oem" + m)));
-        services.AddSingleton(Fake.Of<IStartkeyService>((m, _) => Get(m)));
-        services.AddSingleton(Fake.Of<IZbusService>((m, _) => Get(m)));
-        services.AddSingleton(Fake.Of<IEnvironment>((m, _) => Get(m)));
-        services.AddSingleton(Fake.Of<ISimulationService>((_, _) => null));
-        services.AddSingleton(Fake.Of<IProductProvider>((_, _) => new ProductModel { Type = (ProductType?)Get("ProductType") ?? ProductType.Unknown }));
-        services.AddSingleton(Fake.Of<IXentryLicenseProvider>((_, _) => new XentryLicenseModel { Properties = new XentryLicenseProperties { AppId = 5 } }));
+        services.AddSingleton(Fake<IWmiService>((_, a) => Get($"{a[0]}.{a[1]}")));
+        services.AddSingleton(Fake<IRegistryService>((_, a) => Get((string)a[0]!)));
+        services.AddSingleton(Fake<IOemInformationService>((m, _) => Get("Oem" + m)));
+        services.AddSingleton(Fake<IStartkeyService>((m, _) => Get(m)));
+        services.AddSingleton(Fake<IZbusService>((m, _) => Get(m)));
+        services.AddSingleton(Fake<IEnvironment>((m, _) => Get(m)));
+        services.AddSingleton(Fake<ISimulationService>((_, _) => null));
+        services.AddSingleton(Fake<IProductProvider>((_, _) => new ProductModel { Type = (ProductType?)Get("ProductType") ?? ProductType.Unknown }));
+        services.AddSingleton(Fake<IXentryLicenseProvider>((_, _) => new XentryLicenseModel { Properties = new XentryLicenseProperties { AppId = 5 } }));
 
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
         {

@@ -3,7 +3,8 @@ using System.Reflection;
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Tests.Application;
 
 /// <summary>
-/// Implements any interface by handing each call's member name and arguments to one function.
+/// Implements any interface by handing each call's member name and arguments to one function; a null answer to a
+/// member returning a value type gives that type's default.
 /// </summary>
 public class InterfaceStub : DispatchProxy
 {
@@ -16,5 +17,10 @@ public class InterfaceStub : DispatchProxy
         return stub;
     }
 
-    protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => _answer(targetMethod!.Name, args ?? []);
+    protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
+    {
+        var value = _answer(targetMethod!.Name, args ?? []);
+        var returnType = targetMethod.ReturnType;
+        return value ?? (returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null);
+    }
 }

@@ -1,10 +1,10 @@
-using System.Reflection;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Enumerations;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Models;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry.Contracts;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry.Contracts.Exceptions;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Contracts.V20.Responses;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Tests.Application;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -44,7 +44,7 @@ public class RestRulesTests
     {
         using var factory = new RestApplicationFactory
         {
-            TestServices = services => services.AddSingleton(DispatchProxy.Create<IRegistryService, FailingRegistry>()),
+            TestServices = services => services.AddSingleton(InterfaceStub.Of<IRegistryService>((_, _) => throw new RegistryServiceException("registry is gone"))),
         };
 
         var (status, body, response) = await factory.GetAsync("/api/v2.0/OperatingSystem");
@@ -116,11 +116,5 @@ public class RestRulesTests
         Assert.Equal("Light", (await factory.GetAsync("/api/v2.0/UpdateServer")).Body.GetProperty("mode").GetString());
         Assert.Equal("23.6.2", (await factory.GetAsync("/api/v2.0/ReleaseInformation")).Body.GetProperty("release").GetString());
         Assert.Equal("Expired", (await factory.GetAsync("/api/v2.0/XentryLicense")).Body.GetProperty("status").GetString());
-    }
-
-    public class FailingRegistry : DispatchProxy
-    {
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
-            => throw new RegistryServiceException("registry is gone");
     }
 }
