@@ -3,6 +3,7 @@
 // with the selected properties (all when none are named), an unknown class returns no instance,
 // and a property query returns the property of the first instance. Conditions are not evaluated:
 // a query with one throws NotSupportedException. The scope is ignored.
+using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.WindowsManagementInstrumentation;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.WindowsManagementInstrumentation.Contracts;
 
 namespace WindowsHost;
@@ -44,12 +45,12 @@ internal sealed class HostWmiService : IWmiService
             throw new NotSupportedException($"The stand-in of the Windows host does not evaluate the WMI condition '{condition}'.");
         }
 
-        return new HostWmiClassCollection(_hostData.GetWmiInstances(wmiClass).Select(instance => new HostWmiClass(
+        return new WmiClassCollection(_hostData.GetWmiInstances(wmiClass).Select(instance => (IWmiClass)new WmiClass(
             wmiProperties == null
-                ? instance.Select(p => new HostWmiProperty(p.Key, p.Value))
-                : wmiProperties.Select(name => new HostWmiProperty(
+                ? instance.Select(p => (IWmiProperty)new WmiProperty(p.Key, p.Value!)).ToList()
+                : wmiProperties.Select(name => (IWmiProperty)new WmiProperty(
                     instance.Keys.FirstOrDefault(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase)) ?? name,
-                    instance.TryGetValue(name, out var value) ? value : null)))));
+                    instance.TryGetValue(name, out var value) ? value! : null!)).ToList())).ToList());
     }
 
     public IWmiClassCollection Query(string wmiClass, string[] wmiProperties, string condition)
