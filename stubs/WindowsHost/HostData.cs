@@ -1,5 +1,6 @@
 // Stand-in of the Windows host, for machines without Windows: the host data file, read once.
 // Format (JSON):
+//   "machineName": the host's name; "osVersion": its Windows version, e.g. "10.0.19044.0";
 //   "activeSessionSid": the string SID of the user of the active console session;
 //   "registry": { "<full key path, e.g. HKEY_LOCAL_MACHINE\\SOFTWARE\\Key>": { "<value name>": value } }
 //     a string is REG_SZ, a number REG_DWORD (REG_QWORD beyond 32 bits), an array of bytes REG_BINARY,
@@ -44,6 +45,10 @@ internal sealed class HostData
 
     public string? ActiveSessionSid { get; private set; }
 
+    public string? MachineName { get; private set; }
+
+    public Version? OsVersion { get; private set; }
+
     /// <summary>
     /// Reads the host data file; a relative path that does not exist from the working directory is
     /// taken from the application's directory.
@@ -63,6 +68,16 @@ internal sealed class HostData
         if (root.TryGetProperty("activeSessionSid", out var sid) && sid.ValueKind == JsonValueKind.String)
         {
             hostData.ActiveSessionSid = sid.GetString();
+        }
+
+        if (root.TryGetProperty("machineName", out var machineName) && machineName.ValueKind == JsonValueKind.String)
+        {
+            hostData.MachineName = machineName.GetString();
+        }
+
+        if (root.TryGetProperty("osVersion", out var osVersion) && osVersion.ValueKind == JsonValueKind.String)
+        {
+            hostData.OsVersion = Version.Parse(osVersion.GetString()!);
         }
 
         if (root.TryGetProperty("registry", out var registry))

@@ -57,6 +57,7 @@ public class RoutesTests : IClassFixture<RestApplicationFactory>
     {
         var body = await GetOkAsync("/api/v2.0/OperatingSystem");
         Assert.Equal("21H2", body.GetProperty("displayVersion").GetString());
+        Assert.Equal("Windows10", body.GetProperty("type").GetString());
         Assert.Equal("10.0.19044.5247", body.GetProperty("version").GetString());
         Assert.Contains("KB5046823", body.GetProperty("windowsHotfixes").EnumerateArray().Select(x => x.GetString()));
     }
