@@ -65,20 +65,12 @@ internal sealed class HostData
         var root = document.RootElement;
         var hostData = new HostData();
 
-        if (root.TryGetProperty("activeSessionSid", out var sid) && sid.ValueKind == JsonValueKind.String)
-        {
-            hostData.ActiveSessionSid = sid.GetString();
-        }
+        string? GetString(string name)
+            => root.TryGetProperty(name, out var property) && property.ValueKind == JsonValueKind.String ? property.GetString() : null;
 
-        if (root.TryGetProperty("machineName", out var machineName) && machineName.ValueKind == JsonValueKind.String)
-        {
-            hostData.MachineName = machineName.GetString();
-        }
-
-        if (root.TryGetProperty("osVersion", out var osVersion) && osVersion.ValueKind == JsonValueKind.String)
-        {
-            hostData.OsVersion = Version.Parse(osVersion.GetString()!);
-        }
+        hostData.ActiveSessionSid = GetString("activeSessionSid");
+        hostData.MachineName = GetString("machineName");
+        hostData.OsVersion = GetString("osVersion") is { } osVersion ? Version.Parse(osVersion) : null;
 
         if (root.TryGetProperty("registry", out var registry))
         {
