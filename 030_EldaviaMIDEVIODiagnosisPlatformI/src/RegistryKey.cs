@@ -54,9 +54,9 @@ internal class RegistryKey : IRegistryKey, IDisposable
 
       try
       {
-         // string.Equals here is ordinal and case-sensitive, and null entries in the name list
-         // never match.
-         valueExists = _registryKey.GetValueNames().Any(x => x?.Equals(valueName) ?? false);
+         // Registry value names are case-insensitive, and null entries in the name list never
+         // match.
+         valueExists = _registryKey.GetValueNames().Any(x => x?.Equals(valueName, StringComparison.OrdinalIgnoreCase) ?? false);
          _logger.LogTrace("Registry value {RegistryValueName} exists: {RegistyValueExists}", valueName, valueExists);
       }
       catch (Exception ex) when (RegistryAccessDenied.Contains(ex.GetType()))

@@ -44,7 +44,7 @@ public class TimeServerAvailableProvider : ITimeServerAvailableProvider
         using var cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
 
         IEnumerable<Task<bool>> tasks = _timeServerProvider.GetTimeServers()
-            .Select(x => IsTimeServerAvailableAsync(x, _ntpServerPort, cancellationToken));
+            .Select(x => IsTimeServerAvailableAsync(x, _ntpServerPort, cancellationTokenSource.Token));
 
         var result = await GetFirstAvailableTimeServer(tasks, cancellationToken);
         _logger.LogTrace("First available time server was received. Cancel other {MethodName} tasks.",

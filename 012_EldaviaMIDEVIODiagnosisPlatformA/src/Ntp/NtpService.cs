@@ -60,7 +60,7 @@ public class NtpService : INtpService
 
             _logger.LogTrace("Wait for ntp response...");
 
-            UdpReceiveResult udpReceiveResult = await udpClient.ReceiveAsync();
+            UdpReceiveResult udpReceiveResult = await udpClient.ReceiveAsync(cancellationToken);
 
             if (IsTaskCancelled(cancellationToken))
             {

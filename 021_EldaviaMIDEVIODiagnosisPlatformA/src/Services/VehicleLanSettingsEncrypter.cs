@@ -21,15 +21,15 @@ public class VehicleLanSettingsEncrypter : IVehicleLanSettingsEncrypter
             return null;
         }
 
-        var encryptedPassword = !string.IsNullOrEmpty(unencryptedModel.ProxySettings.Password)
+        var encryptedPassword = !string.IsNullOrEmpty(unencryptedModel.ProxySettings?.Password)
                                     ? encryptionService.Encrypt(unencryptedModel.ProxySettings.Password)
                                     : default;
 
-        var encryptedProxyUser = unencryptedModel.ProxySettings.User;
+        var encryptedProxyUser = unencryptedModel.ProxySettings?.User;
 
         if (handleProxyUsername)
         {
-            encryptedProxyUser = !string.IsNullOrEmpty(unencryptedModel.ProxySettings.Password)
+            encryptedProxyUser = !string.IsNullOrEmpty(unencryptedModel.ProxySettings?.User)
                                      ? encryptionService.Encrypt(unencryptedModel.ProxySettings.User)
                                      : default;
         }
@@ -37,7 +37,7 @@ public class VehicleLanSettingsEncrypter : IVehicleLanSettingsEncrypter
         return new VehicleLanSettingsModel
         {
             InterfaceSettings = unencryptedModel.InterfaceSettings,
-            ProxySettings = new VehicleNetworkProxySettings
+            ProxySettings = unencryptedModel.ProxySettings == null ? null : new VehicleNetworkProxySettings
             {
                 FullyQualifiedHostName = unencryptedModel.ProxySettings.FullyQualifiedHostName,
                 Password = encryptedPassword,

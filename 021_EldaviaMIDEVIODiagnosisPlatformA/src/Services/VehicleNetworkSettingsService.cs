@@ -57,7 +57,7 @@ public class VehicleNetworkSettingsService : IVehicleNetworkSettingsService
             StoreVehicleNetworkSettingsToFile(vehicleNetworkSettings);
             var storedNetworkSettings = ReadVehicleNetworkSettingsFromFile();
 
-            if (ReferenceEquals(vehicleNetworkSettings, storedNetworkSettings))
+            if (_xmlSerializer.Serialize(vehicleNetworkSettings) == _xmlSerializer.Serialize(storedNetworkSettings!))
             {
                 _logger?.LogInformation($"{nameof(NetworkSettings)} stored successfully.");
                 return;
@@ -115,7 +115,7 @@ public class VehicleNetworkSettingsService : IVehicleNetworkSettingsService
             return default;
         }
 
-        var workingNetworkSettings = networkSettings;
+        var workingNetworkSettings = _xmlSerializer.Deserialize<NetworkSettings>(_xmlSerializer.Serialize(networkSettings))!;
 
         if (!string.IsNullOrEmpty(networkSettings.LanSettings?.ProxySettings?.User))
         {

@@ -69,7 +69,7 @@ public class NetworkInformationServiceTests
     }
 
     [Fact]
-    public async Task Ntp_AnswerGivesTheTransmitTimestamp_SilenceGivesNoValidResponse()
+    public async Task Ntp_AnswerGivesTheTransmitTimestamp_SilenceGivesNoValidResponse_CancellingEndsTheWait()
     {
         using var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         var port = ((IPEndPoint)server.Client.LocalEndPoint!).Port;
@@ -96,6 +96,10 @@ public class NetworkInformationServiceTests
             .GetDateTimeFromNtpAsync(IPAddress.Loopback, port, CancellationToken.None));
         Assert.True(await networkInformation.IsTimeServerResponseValidAsync(IPAddress.Loopback, port, CancellationToken.None));
         Assert.False(await networkInformation.IsTimeServerResponseValidAsync(IPAddress.Loopback, port, CancellationToken.None));
+
+        var unanswered = provider.GetRequiredService<INtpService>()
+            .GetDateTimeFromNtpAsync(IPAddress.Loopback, port, new CancellationTokenSource(TimeSpan.FromMilliseconds(200)).Token);
+        Assert.Same(unanswered, await Task.WhenAny(unanswered, Task.Delay(TimeSpan.FromSeconds(5))));
     }
 
     [Fact]

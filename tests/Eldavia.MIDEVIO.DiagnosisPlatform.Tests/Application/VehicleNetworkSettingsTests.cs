@@ -4,6 +4,9 @@ using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Caching;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.Simulating.Contracts;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.Queries;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.Services;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Application.VehicleNetworkSettings.Services.Objects;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Models;
 using Eldavia.MIDEVIO.DiagnosisPlatform.CrossCutting.Serialization;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Filesystem;
 using MediatR;
@@ -44,7 +47,7 @@ public sealed class VehicleNetworkSettingsTests : IDisposable
         Directory.Delete(_directory, true);
     }
 
-    private IMediator Mediator()
+    private IServiceProvider Services()
     {
         var services = new ServiceCollection().AddLogging();
         services.AddFilesystemServices();
@@ -58,9 +61,15 @@ public sealed class VehicleNetworkSettingsTests : IDisposable
             ["VehicleNetworkSettingsFilename"] = "settings.xml",
         }).Build();
         services.AddVehicleNetworkSettingsServices(configuration.Bind);
+        // The device's key container holds the key of the stored file; here a readable marker stands for its cipher.
+        services.AddScoped(_ => InterfaceStub.Of<IDecryptionService>((name, args) => name == nameof(IDecryptionService.Encrypt)
+            ? "enc:" + args[0]
+            : ((string)args[0]!).StartsWith("enc:") ? ((string)args[0]!)[4..] : args[0]));
         services.AddMediatR(c => c.RegisterServicesFromAssemblyContaining<DiagnosisPlatformApplicationMediatrEntryPoint>());
-        return services.BuildServiceProvider().CreateScope().ServiceProvider.GetRequiredService<IMediator>();
+        return services.BuildServiceProvider().CreateScope().ServiceProvider;
     }
+
+    private IMediator Mediator() => Services().GetRequiredService<IMediator>();
 
     private string Decrypt(string? cipher) =>
         Encoding.UTF8.GetString(_callerKey.Decrypt(Convert.FromBase64String(cipher!), RSAEncryptionPadding.OaepSHA1));
@@ -99,5 +108,38 @@ public sealed class VehicleNetworkSettingsTests : IDisposable
         Assert.Equal("proxy.wifi", wifi.ProxySettings!.FullyQualifiedHostName);
         Assert.Equal("wifi-user", wifi.ProxySettings.User);
         Assert.Equal("wifi-proxy-secret", Decrypt(wifi.ProxySettings.Password));
+    }
+
+    [Fact]
+    public void Stored_settings_are_written_encrypted_and_read_back_while_the_callers_object_stays_plain()
+    {
+        var service = Services().GetRequiredService<IVehicleNetworkSettingsService>();
+        var settings = new NetworkSettings
+        {
+            LanSettings = new LanSettings { ProxySettings = new ProxySettings { User = "lan-user", Password = "lan-secret" } },
+            WifiSettings = new WifiSettings { Ssid = "workshop", Password = "wifi-secret" },
+        };
+
+        service.SetVehicleNetworkSettings(settings);
+
+        Assert.Equal("lan-secret", settings.LanSettings.ProxySettings.Password);
+        var file = File.ReadAllText(Path.Combine(_directory, "settings.xml"));
+        Assert.Contains("<password>enc:lan-secret</password>", file);
+        Assert.Contains("<ssid>enc:workshop</ssid>", file);
+        Assert.Equal("wifi-secret", service.GetVehicleNetworkSettings().WifiSettings!.Password);
+    }
+
+    [Fact]
+    public void Lan_proxy_user_is_encrypted_on_request_without_a_password_and_a_missing_proxy_stays_missing()
+    {
+        var encrypter = Services().GetRequiredService<IVehicleLanSettingsEncrypter>();
+        var publicKey = _callerKey.ExportSubjectPublicKeyInfoPem();
+
+        var lan = encrypter.EncryptVehicleLanSettingsModel(
+            new VehicleLanSettingsModel { ProxySettings = new VehicleNetworkProxySettings { User = "lan-user" } }, publicKey, handleProxyUsername: true);
+
+        Assert.Equal("lan-user", Decrypt(lan.ProxySettings!.User));
+        Assert.Null(lan.ProxySettings.Password);
+        Assert.Null(encrypter.EncryptVehicleLanSettingsModel(new VehicleLanSettingsModel { RdsFullyQualifiedHostName = "rds.lan" }, publicKey).ProxySettings);
     }
 }

@@ -79,7 +79,7 @@ public class RegistryServiceTests
         using var module = modules!.OpenSubKey("A");
         Assert.Equal("Module A", module!.GetDefaultRegistryValue<string>());
         Assert.True(service.Open(key, false)!.ExistsRegistryValue("Count"));
-        Assert.False(service.Open(key, false)!.ExistsRegistryValue("count"));
+        Assert.True(service.Open(key, false)!.ExistsRegistryValue("count"));
         Assert.Throws<RegistryServiceException>(() => service.Open(key, false)!.GetRegistryValue<int>("Text"));
     }
 

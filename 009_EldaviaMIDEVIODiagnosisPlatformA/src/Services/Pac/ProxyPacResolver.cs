@@ -52,13 +52,23 @@ public class ProxyPacResolver : IProxyPacResolver, IDisposable
 
         var defaultProxy = default(WinHttpProxyInfo);
         ThrowExceptionIfError(WinHttpMethods.WinHttpGetDefaultProxyConfiguration(ref defaultProxy));
+        SafeGlobalFree.GlobalFree(defaultProxy.Proxy);
+        SafeGlobalFree.GlobalFree(defaultProxy.ProxyBypass);
 
         // Only the script at autoConfigUrl is evaluated, because automatic discovery is switched
         // off.
         var options = new WinHttpAutoProxyOptions(WinHttpAutoProxy.ConfigUrl, WinHttpAutoDetect.None, autoConfigUrl, false);
         ThrowExceptionIfError(WinHttpMethods.WinHttpGetProxyForUrl(_session.Value, absoluteUri, ref options, out defaultProxy));
 
-        return Marshal.PtrToStringUni(defaultProxy.Proxy);
+        try
+        {
+            return Marshal.PtrToStringUni(defaultProxy.Proxy);
+        }
+        finally
+        {
+            SafeGlobalFree.GlobalFree(defaultProxy.Proxy);
+            SafeGlobalFree.GlobalFree(defaultProxy.ProxyBypass);
+        }
     }
 
     private static void ThrowExceptionIfError(bool result)

@@ -11,5 +11,5 @@ public interface IUdpClient : IDisposable
 
     Task<int> SendAsync(byte[] datagram, int bytes);
 
-    Task<UdpReceiveResult> ReceiveAsync();
+    ValueTask<UdpReceiveResult> ReceiveAsync(CancellationToken cancellationToken);
 }

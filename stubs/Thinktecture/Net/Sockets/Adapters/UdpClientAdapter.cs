@@ -13,7 +13,7 @@ public class UdpClientAdapter : IUdpClient
 
     public Task<int> SendAsync(byte[] datagram, int bytes) => _udpClient.SendAsync(datagram, bytes);
 
-    public Task<UdpReceiveResult> ReceiveAsync() => _udpClient.ReceiveAsync();
+    public ValueTask<UdpReceiveResult> ReceiveAsync(CancellationToken cancellationToken) => _udpClient.ReceiveAsync(cancellationToken);
 
     public void Dispose() => _udpClient.Dispose();
 }
