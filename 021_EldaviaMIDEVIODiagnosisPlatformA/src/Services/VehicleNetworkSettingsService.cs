@@ -115,7 +115,7 @@ public class VehicleNetworkSettingsService : IVehicleNetworkSettingsService
             return default;
         }
 
-        var workingNetworkSettings = _xmlSerializer.Deserialize<NetworkSettings>(_xmlSerializer.Serialize(networkSettings))!;
+        var workingNetworkSettings = networkSettings;
 
         if (!string.IsNullOrEmpty(networkSettings.LanSettings?.ProxySettings?.User))
         {
@@ -176,7 +176,9 @@ public class VehicleNetworkSettingsService : IVehicleNetworkSettingsService
         try
         {
             var storageFile = _fileSystemService.CombinePath(_configuration.Value!.VehicleNetworkSettingsDirectory!, _configuration.Value.VehicleNetworkSettingsFilename!);
-            var encryptedSettings = Encryption(vehicleNetworkSettings, true, _dpapiDecryptionService.Encrypt!);
+            // Encryption changes the settings it is given, so it gets a copy and the caller's settings stay plain.
+            var workingCopy = _xmlSerializer.Deserialize<NetworkSettings>(_xmlSerializer.Serialize(vehicleNetworkSettings));
+            var encryptedSettings = Encryption(workingCopy, true, _dpapiDecryptionService.Encrypt!);
             var serializedData = _xmlSerializer.Serialize(encryptedSettings);
 
             _fileSystemService.WriteAllText(storageFile, serializedData);
