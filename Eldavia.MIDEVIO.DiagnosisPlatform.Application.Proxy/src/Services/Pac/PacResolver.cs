@@ -8,7 +8,6 @@ using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Models;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using System.ComponentModel;
-using Uri = System.Uri;
 
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Proxy.Services.Pac;
 
@@ -31,17 +30,15 @@ public class PacResolver : IPacResolver
 	public ProxyModel GetProxyForUrlFromPac(string destinationUrl, string pacFile)
 	{
 		var destinationUrlAbsoluteUri = GetAbsoluteUriFromUrl(destinationUrl);
-		var pacFileValue = GetAbsoluteUriFromUrl(pacFile);
+		var pacFileAbsoluteUri = GetAbsoluteUriFromUrl(pacFile);
 
 		try
 		{
 			// The '!' only silences the nullable warning; a null from a failed conversion is
 			// passed on unchanged.
-			var rawProxy = _proxyPacResolver.GetProxyForUrl(destinationUrlAbsoluteUri!, pacFileValue!);
+			var rawProxy = _proxyPacResolver.GetProxyForUrl(destinationUrlAbsoluteUri!, pacFileAbsoluteUri!);
 
-			var proxyModel = GetProxyModelFromRawProxy(rawProxy);
-
-			return proxyModel;
+			return GetProxyModelFromRawProxy(rawProxy);
 		}
 		catch (Win32Exception e)
 		{
@@ -80,12 +77,10 @@ public class PacResolver : IPacResolver
 			: null;
 
 		var address = addressParts?[0];
-		var proxyModel = new ProxyModel
+		return new ProxyModel
 		{
 			Address = address,
 			Port = port
 		};
-
-		return proxyModel;
 	}
 }
