@@ -19,13 +19,13 @@ public class EnabledProvider : IEnabledProvider
     /// <summary>
     /// Base path to registry path with SID as placeholder.
     /// </summary>
-    private const string _proxyAutoConfigUrlRegistryPathString =
+    private const string _proxyInternetSettingsRegistryPathString =
         @"HKU\[SID]\Software\Microsoft\Windows\CurrentVersion\Internet Settings";
 
     /// <summary>
     /// Registry value name of the proxy enabled state.
     /// </summary>
-    private const string _proxyAutoConfigUrlRegistryValueString = "ProxyEnable";
+    private const string _proxyEnableRegistryValueString = "ProxyEnable";
 
     private const string _sidPattern = "[SID]";
     private readonly ILogger<EnabledProvider> _logger;
@@ -67,7 +67,7 @@ public class EnabledProvider : IEnabledProvider
         try
         {
             var sid = _windowsSessionService.GetSidFromActiveSession();
-            var path = $@"{_proxyAutoConfigUrlRegistryPathString}:{_proxyAutoConfigUrlRegistryValueString}";
+            var path = $@"{_proxyInternetSettingsRegistryPathString}:{_proxyEnableRegistryValueString}";
             path = path.Replace(_sidPattern, sid);
             var value = _registryService.GetValueFromRegistryKey<int?>(path);
             return value == enableActive;

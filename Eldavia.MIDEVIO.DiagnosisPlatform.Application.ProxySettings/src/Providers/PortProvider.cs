@@ -63,9 +63,9 @@ public class PortProvider : IPortProvider
     {
         try
         {
-            var sidTask = _windowsSessionService.GetSidFromActiveSession();
+            var sid = _windowsSessionService.GetSidFromActiveSession();
             var path = $@"{_proxyServerRegistryPathString}:{_proxyServerRegistryValueString}";
-            path = path.Replace(_sidPattern, sidTask);
+            path = path.Replace(_sidPattern, sid);
             var value = _registryService.GetValueFromRegistryKey<string>(path);
             return int.TryParse(value?.Split(_separator).LastOrDefault(), out var portValue) ? portValue : null;
         }
