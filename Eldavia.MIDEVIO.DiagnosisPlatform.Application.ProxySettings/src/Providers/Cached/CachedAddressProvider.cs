@@ -30,7 +30,7 @@ public class CachedAddressProvider : IAddressProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _addressProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _addressProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

@@ -29,7 +29,7 @@ public class CachedAutoDetectProvider : IAutoDetectProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _autoDetectProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _autoDetectProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

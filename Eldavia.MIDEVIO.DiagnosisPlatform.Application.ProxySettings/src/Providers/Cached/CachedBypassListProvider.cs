@@ -32,7 +32,7 @@ public class CachedBypassListProvider : IBypassListProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _bypassListProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _bypassListProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

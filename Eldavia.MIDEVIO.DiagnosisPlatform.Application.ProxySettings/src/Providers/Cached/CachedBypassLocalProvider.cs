@@ -29,7 +29,7 @@ public class CachedBypassLocalProvider : IBypassLocalProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _bypassLocalProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _bypassLocalProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

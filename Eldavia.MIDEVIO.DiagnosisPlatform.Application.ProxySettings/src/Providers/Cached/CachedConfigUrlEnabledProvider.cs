@@ -30,7 +30,7 @@ public class CachedConfigUrlEnabledProvider : IConfigUrlEnabledProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _configUrlEnabledProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _configUrlEnabledProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

@@ -30,7 +30,7 @@ public class CachedConfigUrlProvider : IConfigUrlProvider
     {
         get
         {
-            return _cachingService.GetOrAdd(() => { return _configUrlProvider.Value; }, default(CachingMode), this, 0L);
+            return _cachingService.GetOrAdd(() => { return _configUrlProvider.Value; }, CachingMode.Never, this, 0L);
         }
     }
 }

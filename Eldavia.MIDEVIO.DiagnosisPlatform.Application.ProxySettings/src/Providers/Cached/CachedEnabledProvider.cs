@@ -15,6 +15,6 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.ProxySettings.Providers.
             _cachingService = cachingService;
         }
 
-        public bool? Value => _cachingService.GetOrAdd(() => _enabledProvider.Value, default(CachingMode), this, 0L);
+        public bool? Value => _cachingService.GetOrAdd(() => _enabledProvider.Value, CachingMode.Never, this, 0L);
     }
 }

@@ -15,6 +15,6 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.ProxySettings.Providers.
             _cachingService = cachingService;
         }
 
-        public int? Value => _cachingService.GetOrAdd(() => _portProvider.Value, default(CachingMode), this, 0L);
+        public int? Value => _cachingService.GetOrAdd(() => _portProvider.Value, CachingMode.Never, this, 0L);
     }
 }

@@ -15,6 +15,6 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.ProxySettings.Providers.
             _cachingService = cachingService;
         }
 
-        public string Value => _cachingService.GetOrAdd(() => _usernameProvider.Value, default(CachingMode), this, 0L);
+        public string Value => _cachingService.GetOrAdd(() => _usernameProvider.Value, CachingMode.Never, this, 0L);
     }
 }
