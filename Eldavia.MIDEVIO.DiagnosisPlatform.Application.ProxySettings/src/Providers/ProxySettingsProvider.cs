@@ -70,14 +70,13 @@ public class ProxySettingsProvider : IProxySettingsProvider
     {
         get
         {
-            var proxySettings = GetProxySettingsFromProviders();
-            return proxySettings;
+            return GetProxySettingsFromProviders();
         }
     }
 
     private ProxySettingsModel GetProxySettingsFromProviders()
     {
-        var proxySettings = new ProxySettingsModel
+        return new ProxySettingsModel
         {
             Address = _addressProvider?.Value,
             AutoDetect = _autoDetectProvider.Value,
@@ -90,6 +89,5 @@ public class ProxySettingsProvider : IProxySettingsProvider
             Port = _portProvider.Value,
             Username = _usernameProvider.Value
         };
-        return proxySettings;
     }
 }
