@@ -18,7 +18,7 @@ public class NtpService : INtpService
     private const int _ntpBlockSize = 4;
     private const byte _ntpRequestHeader = 0x1B;
     private const int _ntpRequestHeaderSize = 48;
-    private const int _transitTimestampOffset = 40;
+    private const int _transmitTimestampOffset = 40;
     private readonly ILogger<NtpService> _logger;
     private readonly IUdpClientFactory _udpClientFactory;
 
@@ -101,8 +101,8 @@ public class NtpService : INtpService
         byte[] integerBytes = new byte[_ntpBlockSize];
         byte[] fractionsBytes = new byte[_ntpBlockSize];
 
-        Array.Copy(ntpData, _transitTimestampOffset, integerBytes, 0, _ntpBlockSize);
-        Array.Copy(ntpData, _transitTimestampOffset + _ntpBlockSize, fractionsBytes, 0, _ntpBlockSize);
+        Array.Copy(ntpData, _transmitTimestampOffset, integerBytes, 0, _ntpBlockSize);
+        Array.Copy(ntpData, _transmitTimestampOffset + _ntpBlockSize, fractionsBytes, 0, _ntpBlockSize);
 
         var integer = BitConverter.ToUInt32(integerBytes).ToReversedUInt();
         var fraction = BitConverter.ToUInt32(fractionsBytes).ToReversedUInt();
