@@ -18,7 +18,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers
         IRegistryService registryService,
         ILogger<ProductTypeProvider> logger) : IProductTypeProvider
     {
-        private static readonly string _appTypeRegistryValueString =
+        private static readonly string _productRegistryValueString =
             "HKLM\\Software\\WOW6432Node\\Mercedes-Benz\\Installation Framework:Product";
 
         private static readonly Dictionary<string, ProductType> _knownProducts = new() {
@@ -49,10 +49,10 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.Product.Providers
         [SupportedOSPlatform("windows")]
         private ProductType GetProductTypeFromRegistry()
         {
-            var appType = _registryService.GetValueFromRegistryKey<string>(_appTypeRegistryValueString);
-            _logger.LogTrace("Value of {RegistryValue} is {AppType}", _appTypeRegistryValueString, appType);
-            if (appType is null) return ProductType.Unknown;
-            return _knownProducts.TryGetValue(appType, out ProductType productType) ? productType : ProductType.Unknown;
+            var product = _registryService.GetValueFromRegistryKey<string>(_productRegistryValueString);
+            _logger.LogTrace("Value of {RegistryValue} is {AppType}", _productRegistryValueString, product);
+            if (product is null) return ProductType.Unknown;
+            return _knownProducts.TryGetValue(product, out ProductType productType) ? productType : ProductType.Unknown;
         }
     }
 }
