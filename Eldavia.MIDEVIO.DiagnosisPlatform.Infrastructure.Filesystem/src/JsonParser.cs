@@ -24,7 +24,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Filesystem
             try
             {
                 using var jsonDocument =
-                    JsonDocument.Parse(jsonString, default(JsonDocumentOptions));
+                    JsonDocument.Parse(jsonString);
                 var root = jsonDocument.RootElement;
                 var paths = jsonPath.Split('.', StringSplitOptions.None);
                 var current = root;
