@@ -143,7 +143,7 @@ internal class RegistryService : IRegistryService
 	{
 		try
 		{
-			if (registryValue is null || registryValue!.Path is null || registryValue!.Value is null)
+			if (registryValue is null || registryValue.Path is null || registryValue.Value is null)
 			{
 				_logger.LogTrace("Given registryValue {RegistryValue} is not valid .", registryValue);
 				return default;
