@@ -8,9 +8,7 @@ using IRegistryKeyWrapper = DotNetWrappers.Microsoft.Win32.IRegistryKey;
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.Registry;
 
 /// <summary>
-/// Wrapper Interface for Microsoft.Win32.Registry.
-/// This wrapper implementation offers the possibility to mock or change behavior of Registry.
-/// Errormessage: Use Wrapperinterface instead of Microsoft.Win32.Registry.
+/// Wraps an opened key of the registry wrapper in a <see cref="IRegistryKey"/>.
 /// </summary>
 /// <seealso cref="DiagnosisPlatform.Infrastructure.Registry.IRegistryKeyFactory" />
 internal class RegistryKeyFactory : IRegistryKeyFactory
