@@ -31,23 +31,23 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Infrastructure.WindowsManagementInst
         {
             var objectCollection = GetObjectCollection(wmiClass, wmiProperty, condition, scope);
 
-            var wmiClassCollectionTest = ParseObjectCollection(objectCollection);
-            if (wmiClassCollectionTest == null)
+            var wmiClassCollection = ParseObjectCollection(objectCollection);
+            if (wmiClassCollection == null)
             {
                 return null;
             }
-            var wmiClassTest = wmiClassCollectionTest.FirstOrDefault();
-            if (wmiClassTest == null)
+            var firstClass = wmiClassCollection.FirstOrDefault();
+            if (firstClass == null)
             {
                 return null;
             }
-            var propertiesTest = wmiClassTest.Properties;
-            if (propertiesTest == null)
+            var properties = firstClass.Properties;
+            if (properties == null)
             {
                 return null;
             }
             
-            return propertiesTest.FirstOrDefault();
+            return properties.FirstOrDefault();
         }
 
         [SupportedOSPlatform("windows")]
