@@ -15,7 +15,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Contracts.V20.SwaggerExamples.R
         {
             // These values match the region nested in the address sample, so both documentation
             // examples describe the same region.
-            var resultResponse = new RegionResponse
+            return new RegionResponse
             {
                 Countries = "DE EN FR",
                 Id = 1,
@@ -27,8 +27,6 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Contracts.V20.SwaggerExamples.R
                 },
                 Url = "http://test1.com"
             };
-
-            return resultResponse;
         }
     }
 }
