@@ -22,7 +22,7 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services.ExceptionHandler
 		/// The empty-key entry must stay, because Get reads it directly as the fallback. Both
 		/// license exceptions share code API-001.
 		/// </summary>
-		private readonly Dictionary<string, ProblemInformation> dict = new Dictionary<string, ProblemInformation>
+		private readonly Dictionary<string, ProblemInformation> _problemInformationByExceptionName = new Dictionary<string, ProblemInformation>
 		{
 			{ string.Empty, new ProblemInformation { Code = "API-000", Detail = "An unhandled exception occured.", Title = "Unknown exception" } },
 			{ "StartKeyException", new ProblemInformation { Code = "API-001", Detail = "Error while handling XENTRY license.", Title = "HPSK error" } },
@@ -40,9 +40,9 @@ namespace Eldavia.MIDEVIO.DiagnosisPlatform.Rest.Services.ExceptionHandler
         public ProblemDetails Get(IExceptionHandlerPathFeature? exception)
         {
 			var key = exception?.Error?.GetType().Name ?? string.Empty;
-			if (!dict.TryGetValue(key, out var problemInformation))
+			if (!_problemInformationByExceptionName.TryGetValue(key, out var problemInformation))
 			{
-				problemInformation = dict[string.Empty];
+				problemInformation = _problemInformationByExceptionName[string.Empty];
 			}
 
             // The table code is passed as the type argument, so it ends up in the report's Type
