@@ -10,7 +10,7 @@ public record ContactInformation
     public string ContactName { get; init; }
     
     /// <summary>
-    /// Kept as a plain string, never parsed or checked as a URL.
+    /// Kept as a plain string; the Swagger installer parses it as a URI for the contact entry.
     /// </summary>
     public string ContactUrl { get; init; }
 
