@@ -52,13 +52,13 @@ public class SwaggerInstaller : IInstaller
 
                     var versions = methodInfo.DeclaringType?.GetCustomAttributes(true)
                         .OfType<ApiVersionAttribute>()
-                        .SelectMany(_ => _.Versions);
+                        .SelectMany(attribute => attribute.Versions);
                     if (versions == null)
                     {
                         return false;
                     }
 
-                    return versions.Any(_ => $"v{_}" == version);
+                    return versions.Any(apiVersion => $"v{apiVersion}" == version);
                 });
 
                 options.IncludeXmlComments(codeCommentsXmlPath);
@@ -135,9 +135,9 @@ public class SwaggerInstaller : IInstaller
         string version = formattedVersion;
         string description = $"The diagnosis platform {formattedVersion}";
         Uri? termsOfService = contactInformation?.TermsOfServiceUrl is null ? null : new(contactInformation.TermsOfServiceUrl);
-        string? contactName = contactInformation?.ContactName is null ? null : contactInformation.ContactName;
-        string? contactEmail = contactInformation?.ContactEmail is null ? null : contactInformation.ContactEmail;
-        string? contactUrl = contactInformation?.ContactUrl is null ? null : contactInformation.ContactUrl;
+        string? contactName = contactInformation?.ContactName;
+        string? contactEmail = contactInformation?.ContactEmail;
+        string? contactUrl = contactInformation?.ContactUrl;
         OpenApiContact? contactObject = contactUrl is null ? null : new OpenApiContact { Name = contactName, Email = contactEmail, Url = new Uri(contactUrl) };
 
         return new OpenApiInfo
