@@ -12,14 +12,10 @@ public class CachedVehicleLanSettingsProvider(IVehicleLanSettingsProvider vehicl
     {
         get
         {
-
-            VehicleLanSettingsModel? value = _cachingService.GetOrAdd(() =>
+            return _cachingService.GetOrAdd(() =>
             {
                 return _vehicleLanSettingsProvider.Value;
-            }, default(CachingMode), this, 0);
-
-            return value;
-
+            }, CachingMode.Never, this, 0);
         }
     }
 }
