@@ -21,12 +21,12 @@ internal class EncryptionService : IEncryptionService
         _convert = convert;
         _encoding = encoding;
         _rsaEncryptionPadding = rsaEncryptionPadding;
-        _rsaCng = new Lazy<RSA>(new Func<RSA>(() =>
+        _rsaCng = new Lazy<RSA>(() =>
         {
             var rsaCng = RSA.Create();
             rsaCng.ImportFromPem(publicKey);
             return rsaCng;
-        }));
+        });
     }
 
     [SupportedOSPlatform("windows")]
