@@ -14,11 +14,11 @@ public class ApplicationIdProvider(IStartkeyService startKeyService, ILogger<App
     {
         get
         {
-            var resulr = GetApplicationIdXentryFromHpsk();
+            var result = GetApplicationIdXentryFromHpsk();
             _logger.LogDebug("{Provider} returns application id '{ApplicationIdXentry}'.",
-                nameof(ApplicationIdProvider), resulr);
+                nameof(ApplicationIdProvider), result);
 
-            return resulr;
+            return result;
         }
     }
 

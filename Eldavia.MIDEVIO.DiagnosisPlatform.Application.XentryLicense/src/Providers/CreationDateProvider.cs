@@ -19,11 +19,11 @@ public class CreationDateProvider(
     {
         get
         {
-            var resulr = GetCreationDate();
+            var result = GetCreationDate();
 
-            _logger.LogDebug("{Provider} return creation date '{CreationDate}'.", nameof(CreationDateProvider), resulr);
+            _logger.LogDebug("{Provider} return creation date '{CreationDate}'.", nameof(CreationDateProvider), result);
 
-            return resulr;
+            return result;
         }
     }
 
