@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense;
 
 /// <summary>
-///     Entrypoint for MediatR Source Generator
+///     Entry point MediatR scans this assembly from to register its request handlers.
 /// </summary>
 [ExcludeFromCodeCoverage]
 public class DiagnosisPlatformApplicationMediatrEntryPoint;
