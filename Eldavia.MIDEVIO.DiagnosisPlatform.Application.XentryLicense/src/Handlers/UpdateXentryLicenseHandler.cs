@@ -1,5 +1,6 @@
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense.Commands;
 using Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense.Providers;
+using Eldavia.MIDEVIO.DiagnosisPlatform.Domain.Enumerations;
 using MediatR;
 
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense.Handlers;
@@ -15,6 +16,6 @@ public class UpdateXentryLicenseHandler : IRequestHandler<UpdateXentryLicenseCom
 
     public async Task<int?> Handle(UpdateXentryLicenseCommand request, CancellationToken cancellationToken)
     {
-        return (int?) (await Task.FromResult(_xentryLicenseProvider.Update()?.XentryLicenseUpdateResponseCode)) ?? 500;
+        return (int?) (await Task.FromResult(_xentryLicenseProvider.Update()?.XentryLicenseUpdateResponseCode)) ?? (int)XentryLicenseUpdateResponseCode.UnknownState;
     }
 }
