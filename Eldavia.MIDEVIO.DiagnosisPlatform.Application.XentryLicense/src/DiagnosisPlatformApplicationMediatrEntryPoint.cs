@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Eldavia.MIDEVIO.DiagnosisPlatform.Application.XentryLicense;
 
 /// <summary>
-///     Entry point MediatR scans this assembly from to register its request handlers.
+///     Entry point for scanning mediatr handlers.
 /// </summary>
 [ExcludeFromCodeCoverage]
 public class DiagnosisPlatformApplicationMediatrEntryPoint;
